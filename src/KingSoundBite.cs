@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class KingSoundBite : GameMaster {
+	
+	public AudioClip kingSound;
+	public string kingText;
+}
