@@ -139,7 +139,7 @@ public class GameMaster : MonoBehaviour {
 	}
 	#endregion
 
-	public string ConvertNumberToNiceNumber(double newNumber, bool isLong) {
+	public string ConvertNumberToNiceNumber(double newNumber, bool isLong = false) {
 
 		string shortNumber = string.Empty;
 		string pattern = "N1";

@@ -48,3 +48,6 @@ public enum Statues { SoldierStatue, BuilderStatue, WizardStatue, MerchantStatue
 #region TimeOfDay
 public enum TimeOfDay { FourToEight, EightToTwelve, TwelveToFifteen, FifteenToNineteen, NineteenToTwentyTwo, TwentyTwoToFour };
 #endregion
+#region Teleport
+public enum TeleportMode { None, TeleportFriendly, TeleportFoe };
+#endregion
