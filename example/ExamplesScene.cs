@@ -26,14 +26,14 @@ static class ExamplesScene
 
 		GameObject touch = Make("TouchObject", prefabs);
 		touch.AddComponent<FingerTouch>();
-		Add<TextMesh>("Text", touch.transform);
+		Add<TextMesh>("FingerText", touch.transform);
 		Add<MutliFingersScreenTouch>("MultiFingers", root).touchGameObject = touch;
 
 		GameObject hud = Make("HUD", root);
 		hud.AddComponent<HUDRoot>();
 		hud.AddComponent<ChatManager>();
 		GameObject bubble = Make("ChatBubble", prefabs);
-		Add<HUDText>("Text", bubble.transform);
+		Add<HUDText>("BubbleText", bubble.transform);
 		Add<ChatParticipant>("Chatter", root, 3, 2).prefab = bubble;
 
 		Add<UIPopupList>("Language", root).gameObject.AddComponent<LanguageSelection>();

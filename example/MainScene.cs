@@ -275,7 +275,7 @@ static partial class MainScene
 		MerceneryCamp camp = Add<MerceneryCamp>("MercenaryCamp", building.transform, 0, 0, 6);
 		camp.building = building;
 		camp.soldierCost = Math.Max(100, cost / 5);
-		camp.maxHealth = cost * 4;
+		camp.maxHealth = cost * 40;
 		camp.soldiers = new Soldier[3];
 		camp.merceneries = new Transform[3];
 		for (int i = 0; i < 3; i++)

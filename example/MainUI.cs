@@ -24,6 +24,11 @@ static partial class MainScene
 		return label;
 	}
 
+	static void Labels(Component c, Transform parent, params string[] fields)
+	{
+		foreach (string name in fields) c.GetType().GetField(name).SetValue(c, Label(parent, name));
+	}
+
 	static UIButton Press(ButtonType type, Transform parent)
 	{
 		return Button(type, parent).GetComponent<UIButton>();
@@ -60,8 +65,7 @@ static partial class MainScene
 		core.infoPanel = Slide(p, "InfoPanel");
 		core.infoButton = Button(ButtonType.None, core.infoPanel, "InfoButton");
 		Button(ButtonType.HideInfoPanel, core.infoPanel);
-		foreach (string name in new[] { "infoDescription", "infoTitle", "infoCost", "infoFeedbackPos", "infoFeedbackNeg" })
-			typeof(CoreUI).GetField(name).SetValue(core, Label(core.infoPanel, name));
+		Labels(core, core.infoPanel, "infoDescription", "infoTitle", "infoCost", "infoFeedbackPos", "infoFeedbackNeg");
 		core.positiveTop = Color.green;
 		core.negativeTop = Color.red;
 		Fill(core);
@@ -88,19 +92,20 @@ static partial class MainScene
 		smithy.shopPanel = Slide(smithy.panel, "ShopPanel");
 		smithy.tapPowerButton = Press(ButtonType.UpgradeTapPower, smithy.shopPanel);
 		smithy.soldierPowerButton = Press(ButtonType.UpgradeSoldierPower, smithy.shopPanel);
-		Fill(smithy);
+		Fill(smithy, smithy.shopPanel);
 
 		AlchemyUI alchemy = ui.alchemyUI = Panel<AlchemyUI>(ui);
 		alchemy.researchButtonLabel = Label(Button(ButtonType.ToggleAlchemyInterface, alchemy.panel).transform, "Label", "Research");
 		alchemy.shopPanel = Slide(alchemy.panel, "ShopPanel");
 		alchemy.tapGoldButton = Press(ButtonType.UpgradeTapGold, alchemy.shopPanel);
 		alchemy.villagerGoldButton = Press(ButtonType.UpgradeVillagerGold, alchemy.shopPanel);
-		Fill(alchemy);
+		Fill(alchemy, alchemy.shopPanel);
 
 		SpotLightUI spot = ui.spotLightUI = Panel<SpotLightUI>(ui);
 		spot.researchButtonLabel = Label(Button(ButtonType.ToggleSpotLightInterface, spot.panel).transform, "Label", "Research");
 		spot.shopPanel = Slide(spot.panel, "ShopPanel");
 		spot.spotLightButton = Press(ButtonType.UpgradeSpotlightPower, spot.shopPanel);
+		Labels(spot, spot.shopPanel, "spotLightLevelLabel", "spotLightCostLabel", "spotLightDescLabel");
 		Fill(spot);
 
 		StatueUI statue = ui.statueUI = Panel<StatueUI>(ui);
@@ -108,7 +113,7 @@ static partial class MainScene
 		statue.shopPanel = Slide(statue.panel, "ShopPanel");
 		Button(ButtonType.ChangeStatueLeft, statue.shopPanel);
 		Button(ButtonType.ChangeStatueRight, statue.shopPanel);
-		Fill(statue);
+		Fill(statue, statue.shopPanel);
 
 		MerchantUI merchant = ui.merchantUI = Panel<MerchantUI>(ui);
 		merchant.prePanel = Make("PrePanel", merchant.panel).transform;
@@ -130,7 +135,7 @@ static partial class MainScene
 		foreach (ButtonType type in new[] { ButtonType.Twitter, ButtonType.Facebook, ButtonType.FiveHopes, ButtonType.OpenBuyGemsFromOptions })
 			Button(type, o);
 		options.purchaseText = Label(o, "PurchaseText", "Buy the Golden Crown for x2 gold and no ads.");
-		Fill(options);
+		Fill(options, options.shopPanel);
 
 		ResetUI reset = ui.resetUI = Panel<ResetUI>(ui);
 		Transform r = reset.panel;
@@ -150,8 +155,9 @@ static partial class MainScene
 		reset.largeGemsButton = Press(ButtonType.BuyGemLarge, reset.buyGemsPanel);
 		reset.hugeGemsButton = Press(ButtonType.BuyGemHuge, reset.buyGemsPanel);
 		reset.doubleGemsButton = Press(ButtonType.BuyGemDouble, reset.buyGemsPanel);
-		foreach (string name in new[] { "smallGemCost", "medGemCost", "largeGemCost", "hugeGemCost", "doubleGemCost" })
-			typeof(ResetUI).GetField(name).SetValue(reset, Label(reset.buyGemsPanel, name));
+		Labels(reset, reset.buyGemsPanel, "smallGemCost", "medGemCost", "largeGemCost", "hugeGemCost", "doubleGemCost");
+		Labels(reset, reset.infoPanel, "prestigeCount", "bonusLabel", "maxCoinsLabel", "prestigeNow", "prestigeGemCount");
+		Labels(reset, reset.getMoreGemsPanel, "buyGemLabel", "earnGemText", "gemCount", "coinCostCount", "getMoreLabel");
 		Button(ButtonType.ReturnFromBuy, reset.buyGemsPanel);
 		Fill(reset);
 
@@ -161,7 +167,7 @@ static partial class MainScene
 		quests.questButton = Press(ButtonType.StartQuest, quests.shopPanel);
 		quests.startQuest = Label(quests.questButton.transform, "Label");
 		quests.gemButton = Press(ButtonType.OpenBuyGemsFromOptions, quests.shopPanel);
-		Fill(quests);
+		Fill(quests, quests.shopPanel);
 
 		IdleUI idle = ui.idleUI = Panel<IdleUI>(ui);
 		Button(ButtonType.CollectIdleGold, idle.panel);
@@ -213,6 +219,11 @@ static partial class MainScene
 		quest.rewards = Children(quest.rewardPanel, "Reward", 8);
 		quest.questFailedPanel = Make("QuestFailedPanel", n).transform;
 		quest.actionPointLabel = Inactive(Label(n, "ActionPoints"));
+		Labels(quest, quest.upgradePanel, "upgradeName", "upgradeDesc", "upgradeAttackLabel", "upgradeArmourLabel", "upgradeAttackAltLabel", "upgradeArmourAltLabel", "upgradeActionPoints");
+		Labels(quest, quest.messagePanel, "messageName", "messageMessage");
+		Labels(quest, quest.attackPanel, "attackGuardName", "attackEnemyName");
+		Labels(quest, quest.rewardPanel, "rewardTitle", "rewardDesc");
+		Labels(quest, quest.questFailedPanel, "failedText");
 		Fill(quest);
 
 		RateUI rate = ui.rateUI = Panel<RateUI>(ui);
@@ -229,7 +240,7 @@ static partial class MainScene
 		Button(ButtonType.OpenBuyGemsFromOptions, castle.shopPanel);
 		castle.comingsoonHolder = Label(castle.shopPanel, "ComingSoon", "More upgrades coming soon.").transform;
 		castle.upgradeIcons = Children(castle.upgradeHolder, "Icon", gm.castle.castleUpgrades.Length);
-		Fill(castle);
+		Fill(castle, castle.shopPanel);
 
 		Fill(ui);
 		ui.doubleCoins.gameObject.SetActive(false);

@@ -48,17 +48,19 @@ public static class Player
 	static string Run(string[] word)
 	{
 		string arg = word.Length > 1 ? word[1] : null;
+		string rest = word.Length > 1 ? string.Join(" ", word, 1, word.Length - 1) : null;
 		switch (word[0])
 		{
 			case "press": return arg == null ? "Usage: press <ButtonType> [Building]" : Press(arg, word.Length > 2 ? word[2] : null);
 			case "click":
-				GameObject clicked = Find(arg);
-				if (clicked == null) return "No object " + arg;
-				if (!UIButton.Click(clicked)) return arg + " is not shown or is disabled";
+				GameObject clicked = Find(rest);
+				if (clicked == null) return "No object " + rest;
+				if (clicked.GetComponent<DefaultPreviewButton>() is DefaultPreviewButton preview && clicked.activeInHierarchy) preview.Click();
+				else if (!UIButton.Click(clicked)) return rest + " is not shown or is disabled";
 				return Touched();
 			case "tap":
-				GameObject tapped = Find(arg);
-				if (tapped == null) return "No object " + arg;
+				GameObject tapped = Find(rest);
+				if (tapped == null) return "No object " + rest;
 				EasyTouch.Tap(tapped);
 				return Touched();
 			case "touch":
@@ -77,7 +79,7 @@ public static class Player
 				if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) return "Usage: wait <seconds>";
 				Engine.Run(seconds);
 				return null;
-			case "show": return arg == null ? ShowAll() : ShowObject(arg);
+			case "show": return rest == null ? ShowAll() : ShowObject(rest);
 			case "load":
 				Engine.LoadScene(arg ?? "");
 				Engine.Run(0.1f);

@@ -52,9 +52,9 @@ static class Scene
 	// Gives every unset reference field of c a child object of its own, named after the field, under
 	// the panel of a UIMaster (or under c's object): labels, sprites, holders and the like that only
 	// need to exist.
-	public static void Fill(Component c)
+	public static void Fill(Component c, Transform parent = null)
 	{
-		Transform parent = c is UIMaster ui && ui.panel != null ? ui.panel : c.transform;
+		parent = parent ?? (c is UIMaster ui && ui.panel != null ? ui.panel : c.transform);
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 		{
 			if (f.GetValue(c) is UnityEngine.Object o && o != null) continue;
