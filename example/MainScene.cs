@@ -181,6 +181,7 @@ static partial class MainScene
 		foreach (Statues type in Enum.GetValues(typeof(Statues)))
 		{
 			Statue statue = Add<Statue>(type.ToString(), plinths, statues.Count * 3 - 10, 0, 5);
+			statue.statueType = type;
 			int levels = type == Statues.BuilderStatue || type == Statues.MercenaryStatue ? 2 : 5;
 			statue.statue = Children(statue.transform, "Level", levels);
 			statue.statueTitle = new string[levels];

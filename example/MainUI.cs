@@ -113,6 +113,7 @@ static partial class MainScene
 		statue.shopPanel = Slide(statue.panel, "ShopPanel");
 		Button(ButtonType.ChangeStatueLeft, statue.shopPanel);
 		Button(ButtonType.ChangeStatueRight, statue.shopPanel);
+		Button(ButtonType.GameCenter, statue.panel);
 		Fill(statue, statue.shopPanel);
 
 		MerchantUI merchant = ui.merchantUI = Panel<MerchantUI>(ui);
@@ -131,7 +132,6 @@ static partial class MainScene
 		options.musicSprite = Add<UISprite>("Sprite", Button(ButtonType.Music, o).transform);
 		options.purchaseButton = Press(ButtonType.Purchase, o);
 		options.restoreButton = Press(ButtonType.Restore, o);
-		options.gameCenterButton = Press(ButtonType.GameCenter, o);
 		foreach (ButtonType type in new[] { ButtonType.Twitter, ButtonType.Facebook, ButtonType.FiveHopes, ButtonType.OpenBuyGemsFromOptions })
 			Button(type, o);
 		options.purchaseText = Label(o, "PurchaseText", "Buy the Golden Crown for x2 gold and no ads.");

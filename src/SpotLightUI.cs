@@ -42,7 +42,7 @@ public class SpotLightUI : UIMaster
 
 	public override void UpdatePanel()
 	{
-		spotLightLevelLabel.text = "Level " + (GetLevelManager().GetSpotLightLevel() + 1).ToString("N0") + " - " + ConvertNumberToNiceNumber(GetLevelManager().GetSpotLightPower(GetLevelManager().GetSpotLightLevel()), false) + " Gold";
+		spotLightLevelLabel.text = "Level " + (GetLevelManager().GetSpotLightLevel() + 1).ToString("N0") + " - " + ConvertNumberToNiceNumber(GetLevelManager().GetSpotLightPower(GetLevelManager().GetSpotLightLevel()), false) + " Gold per tap";
 		spotLightCostLabel.text = ConvertNumberToNiceNumber(GetLevelManager().GetSpotLightCost(), true);
 		spotLightDescLabel.text = "Upgrade to earn " + ConvertNumberToNiceNumber(GetLevelManager().GetSpotLightPower(GetLevelManager().GetSpotLightLevel() + 1) - GetLevelManager().GetSpotLightPower(GetLevelManager().GetSpotLightLevel()), false) + " more gold per tap at the building in the spotlight!";
 

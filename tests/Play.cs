@@ -1,0 +1,53 @@
+// Test helper: starts the game through the player with the given prefs and plays commands.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+static class Play
+{
+	// Tutorial done and the house visited, as after the first minutes of play.
+	public static readonly string[] Done = { "Tutorial=1", "QuestFlag=1" };
+
+	// Every building built and freed of mercenaries.
+	public static string[] Rich(double coins)
+	{
+		string[] built = { "Lumberyard", "BlackSmiths", "Bakery", "Alchemy", "Tavern", "Quests", "Windmill", "Surgery", "Monastery", "MagicShack" };
+		return Done.Concat(built.SelectMany(b => new[] { b + "Unlocked=1", b + "Protected=1" })).Append("coins=" + coins).ToArray();
+	}
+
+	// Prefs as key=value; whole numbers are ints but for the doubles the game keeps as strings.
+	public static string Start(params string[] prefs)
+	{
+		return StartOn(false, prefs);
+	}
+
+	public static string StartOn(bool amazon, params string[] prefs)
+	{
+		string file = Path.GetTempFileName();
+		File.WriteAllLines(file, prefs.Select(p =>
+		{
+			string[] kv = p.Split('=');
+			string type = kv[1].Contains('.') ? "float" : "int";
+			if (kv[0] == "coins" || kv[0] == "sysString") type = "string";
+			return type + "\t" + kv[0] + "\t" + kv[1];
+		}));
+		return Player.Start(file, amazon);
+	}
+
+	public static string Run(params string[] commands)
+	{
+		return string.Join("\n", commands.Select(Player.Execute));
+	}
+
+	public static string Swipes(int count, string side = "left")
+	{
+		return Run(Enumerable.Repeat(new[] { "swipe " + side, "wait 1.6" }, count).SelectMany(c => c).ToArray());
+	}
+
+	public static GameManager Game { get { return GameManager.gameManager; } }
+	public static LevelManager Level { get { return Game.levelManager; } }
+	public static UIManager UI { get { return Game.uiManager; } }
+	public static int Pref(string key) { return PlayerPrefs.GetInt(key); }
+	public static bool Active(string name) { return Player.Find(name).activeInHierarchy; }
+}
