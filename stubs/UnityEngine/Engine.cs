@@ -50,6 +50,7 @@ namespace UnityEngine
 		{
 			try { return m.Invoke(target, args); }
 			catch (TargetInvocationException e) { Report(e.InnerException); return null; }
+			catch (ArgumentException e) { Report(e); return null; }
 		}
 		internal static void Report(Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim()); }
 

@@ -22,7 +22,8 @@ namespace UnityEngine
 	{
 		internal bool destroyed;
 		internal bool keepOnLoad;
-		public string name = "";
+		string objectName = "";
+		public virtual string name { get { return objectName; } set { objectName = value; } }
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 		public static bool operator ==(Object a, Object b) { return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b); }
@@ -89,7 +90,7 @@ namespace UnityEngine
 			if (activeInHierarchy && c is MonoBehaviour b) Engine.Wake(b);
 			return c;
 		}
-		internal void Attach(Component c) { c.gameObject = this; c.name = name; components.Add(c); }
+		internal void Attach(Component c) { c.gameObject = this; components.Add(c); }
 
 		public Component GetComponent(Type type)
 		{
@@ -140,6 +141,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
