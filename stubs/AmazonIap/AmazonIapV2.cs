@@ -76,7 +76,7 @@ namespace com.amazon.device.iap.cpt
 		{
 			Engine.Write("Amazon IAP: purchase of " + input.Sku + " started");
 			PurchaseResponse response = new PurchaseResponse { Status = "FAILED" };
-			IapAnswers.Later(() => {
+			Engine.Later(() => {
 				Engine.Write("Amazon IAP: purchase of " + input.Sku + " failed");
 				foreach (PurchaseResponseDelegate listener in purchaseListeners.ToArray()) listener(response);
 			});
@@ -89,7 +89,7 @@ namespace com.amazon.device.iap.cpt
 			GetProductDataResponse response = new GetProductDataResponse { RequestId = output.RequestId, Status = "SUCCESSFUL", ProductDataMap = new Dictionary<string, ProductData>(), UnavailableSkus = new List<string>() };
 			for (int i = 0; i < input.Skus.Count; i++)
 				response.ProductDataMap[input.Skus[i]] = new ProductData { Price = "$" + (i + 0.99m).ToString("0.00", CultureInfo.InvariantCulture) };
-			IapAnswers.Later(() => {
+			Engine.Later(() => {
 				Engine.Write("Amazon IAP: " + response.ProductDataMap.Count + " prices");
 				foreach (GetProductDataResponseDelegate listener in productListeners.ToArray()) listener(response);
 			});
@@ -99,7 +99,7 @@ namespace com.amazon.device.iap.cpt
 		public RequestOutput GetPurchaseUpdates(ResetInput input)
 		{
 			GetPurchaseUpdatesResponse response = new GetPurchaseUpdatesResponse { Receipts = new List<PurchaseReceipt>() };
-			IapAnswers.Later(() => {
+			Engine.Later(() => {
 				Engine.Write("Amazon IAP: nothing owned");
 				foreach (GetPurchaseUpdatesResponseDelegate listener in updateListeners.ToArray()) listener(response);
 			});
@@ -111,40 +111,6 @@ namespace com.amazon.device.iap.cpt
 		internal static void Reset()
 		{
 			instance = null;
-			IapAnswers.instance = null;
-		}
-	}
-
-	// A hidden object that answers what was asked before its last LateUpdate, so every answer arrives on a
-	// frame after the request.
-	class IapAnswers : MonoBehaviour
-	{
-		internal static IapAnswers instance;
-		readonly List<Action> asked = new List<Action>();
-		readonly List<Action> due = new List<Action>();
-
-		internal static void Later(Action answer)
-		{
-			if (instance == null)
-			{
-				GameObject go = new GameObject("AmazonIapV2");
-				DontDestroyOnLoad(go);
-				instance = go.AddComponent<IapAnswers>();
-			}
-			instance.asked.Add(answer);
-		}
-
-		void Update()
-		{
-			List<Action> answers = new List<Action>(due);
-			due.Clear();
-			foreach (Action answer in answers) answer();
-		}
-
-		void LateUpdate()
-		{
-			due.AddRange(asked);
-			asked.Clear();
 		}
 	}
 }

@@ -26,7 +26,7 @@ public static class GoogleBilling
 		List<GoogleBillingProduct> products = new List<GoogleBillingProduct>();
 		for (int i = 0; i < skus.Length; i++)
 			products.Add(new GoogleBillingProduct { productId = skus[i], price = "$" + (i + 0.99m).ToString("0.00", CultureInfo.InvariantCulture) });
-		GoogleBillingManager.Later(() => {
+		Engine.Later(() => {
 			Engine.Write("Billing: " + products.Count + " prices, nothing owned");
 			GoogleBillingManager.InventoryQueried(new List<GoogleBillingPurchase>(), products);
 		});
@@ -35,7 +35,7 @@ public static class GoogleBilling
 	public static void purchaseProduct(string sku)
 	{
 		Engine.Write("Billing: purchase of " + sku + " started");
-		GoogleBillingManager.Later(() => {
+		Engine.Later(() => {
 			Engine.Write("Billing: purchase of " + sku + " failed: payment declined");
 			GoogleBillingManager.PurchaseFailed("payment declined");
 		});
@@ -44,48 +44,18 @@ public static class GoogleBilling
 	public static void consumeProduct(string sku) { Engine.Write("Billing: " + sku + " is not owned; nothing consumed"); }
 }
 
-// Raises the store's answers. Its hidden object answers what was asked before its last LateUpdate, so every
-// answer arrives on a frame after the request.
-public class GoogleBillingManager : MonoBehaviour
+// Raises the store's answers, each on the frame after its request.
+public static class GoogleBillingManager
 {
 	public static event Action<List<GoogleBillingPurchase>, List<GoogleBillingProduct>> queryInventorySucceededEvent;
 	public static event Action<GoogleBillingPurchase> purchaseSucceededEvent;
 	public static event Action<string> purchaseFailedEvent;
-
-	static GoogleBillingManager instance;
-	readonly List<Action> asked = new List<Action>();
-	readonly List<Action> due = new List<Action>();
-
-	internal static void Later(Action answer)
-	{
-		if (instance == null)
-		{
-			GameObject go = new GameObject("GoogleBillingManager");
-			DontDestroyOnLoad(go);
-			instance = go.AddComponent<GoogleBillingManager>();
-		}
-		instance.asked.Add(answer);
-	}
-
-	void Update()
-	{
-		List<Action> answers = new List<Action>(due);
-		due.Clear();
-		foreach (Action answer in answers) answer();
-	}
-
-	void LateUpdate()
-	{
-		due.AddRange(asked);
-		asked.Clear();
-	}
 
 	internal static void InventoryQueried(List<GoogleBillingPurchase> purchases, List<GoogleBillingProduct> products) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(purchases, products); }
 	internal static void PurchaseFailed(string error) { if (purchaseFailedEvent != null) purchaseFailedEvent(error); }
 
 	internal static void Reset()
 	{
-		instance = null;
 		queryInventorySucceededEvent = null;
 		purchaseSucceededEvent = null;
 		purchaseFailedEvent = null;

@@ -21,6 +21,10 @@ namespace UnityEngine
 		public static void Write(string line) { log.Add(line); }
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
+		// An answer from outside the game (a store, say) that arrives on the next frame.
+		public static void Later(Action answer) { later.Add(answer); }
+		static readonly List<Action> later = new List<Action>();
+
 		internal static void Register(GameObject go) { objects.Add(go); }
 		public static List<GameObject> Objects() { objects.RemoveAll(o => o.destroyed); return new List<GameObject>(objects); }
 		public static GameObject Find(string name)
@@ -112,6 +116,11 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Input.NextFrame();
+			List<Action> due = new List<Action>(later);
+			later.Clear();
+			foreach (Action answer in due)
+				try { answer(); }
+				catch (Exception e) { Report(e); }
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			List<MonoBehaviour> list = Behaviours();
@@ -214,6 +223,7 @@ namespace UnityEngine
 			objects.Clear();
 			coroutines.Clear();
 			toDestroy.Clear();
+			later.Clear();
 			log.Clear();
 			pendingScene = null;
 			loadedScene = "";
