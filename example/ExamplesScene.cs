@@ -17,11 +17,16 @@ static class ExamplesScene
 
 		// EasyTouch's settings in the scene: the example's cubes are on layers 8 to 10, all pickable.
 		EasyTouch.Set3DPickableLayer(1 | 1 << 8 | 1 << 9 | 1 << 10);
-		GameObject cube = Make("Cube", root, -6, 3);
-		cube.layer = 8;
-		cube.AddComponent<Renderer>().material.color = new Color(60 / 255f, 143 / 255f, 201 / 255f);
-		cube.AddComponent<Collider>();
-		cube.AddComponent<CubeSelect>();
+		GameObject selector = null;
+		for (int layer = 8; layer <= 10; layer++)
+		{
+			GameObject cube = Make("Cube", root, layer * 2 - 22, 3);
+			cube.layer = layer;
+			cube.AddComponent<Renderer>().material.color = new Color(60 / 255f, 143 / 255f, 201 / 255f);
+			cube.AddComponent<Collider>();
+			if (layer == 8) selector = cube;
+		}
+		selector.AddComponent<CubeSelect>();
 		Add<MultiLayerUI>("MultiLayer", root);
 
 		GameObject touch = Make("TouchObject", prefabs);
@@ -45,7 +50,7 @@ static class ExamplesScene
 		DefaultPreviewButton url = Add<DefaultPreviewButton>("OpenUrlButton", root);
 		url.gameObject.AddComponent<SAOpenUrlOnClick>().url = "https://example.com";
 		SASendMessageOnClick send = Add<DefaultPreviewButton>("SendMessageButton", root).gameObject.AddComponent<SASendMessageOnClick>();
-		send.Reciver = cube;
+		send.Reciver = selector;
 		send.MethodName = "ResteColor";
 
 		Transform label = Add<SA_Label>("Label", root).transform;

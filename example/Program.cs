@@ -114,9 +114,12 @@ public static class Player
 		return value;
 	}
 
-	// The active object of that name, else an inactive one.
+	// The active object of that name, else an inactive one; "name#2" is the second active one.
 	public static GameObject Find(string name)
 	{
+		int hash = name == null ? -1 : name.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int n))
+			return Engine.Objects().Where(o => o.activeInHierarchy && o.name == name.Substring(0, hash)).Skip(n - 1).FirstOrDefault();
 		return name == null ? null : Engine.Find(name);
 	}
 

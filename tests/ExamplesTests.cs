@@ -31,10 +31,12 @@ public class ExamplesTests
 	}
 
 	[Fact]
-	public void E2_TapOnCubeTurnsItRed()
+	public void E2_TapOnCubeTurnsItRedAndThePreviousCubeBack()
 	{
 		Assert.Contains(Blue, Run("show Cube"));
 		Assert.Contains(Red, Run("tap Cube", "show Cube"));
+		Assert.Contains(Red, Run("tap Cube#2", "show Cube#2"));
+		Assert.Contains(Blue, Run("show Cube"));
 	}
 
 	[Fact]
