@@ -406,8 +406,9 @@ public class JobTests
 	{
 		string file = System.IO.Path.GetTempFileName();
 		Player.Start(file, false);
-		Run("press TapBuilding", "press TapBuilding", "wait 1.1", "quit");
-		Assert.Contains("coins", System.IO.File.ReadAllText(file));
+		Run("press TapBuilding", "press TapBuilding", "pause");
+		Assert.Contains("coins\t10", System.IO.File.ReadAllText(file));
+		Run("resume", "quit");
 		Assert.Contains("coins 10", Player.Start(file, false));
 		Assert.Equal(1, Pref("SetUp"));
 	}

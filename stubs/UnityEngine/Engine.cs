@@ -44,8 +44,10 @@ namespace UnityEngine
 		public static void Call(MonoBehaviour b, string message, params object[] args)
 		{
 			MethodInfo m = FindMethod(b.GetType(), message, args.Length);
+			// As in Unity, a message's parameter may be left out.
+			if (m == null && args.Length > 0) m = FindMethod(b.GetType(), message, 0);
 			if (m == null) return;
-			object result = Invoke(m, b, args);
+			object result = Invoke(m, b, m.GetParameters().Length == 0 ? null : args);
 			if (result is IEnumerator routine && b.gameObject.activeInHierarchy) b.StartCoroutine(routine);
 		}
 
