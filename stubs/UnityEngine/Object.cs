@@ -13,8 +13,6 @@ namespace UnityEngine
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-	[AttributeUsage(AttributeTargets.Class)]
-	public class ExecuteInEditMode : Attribute { }
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
@@ -50,7 +48,6 @@ namespace UnityEngine
 				if (go.activeInHierarchy && go.GetComponent(type) is Component c) return c;
 			return null;
 		}
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 	}
 
 	public class GameObject : Object
@@ -188,6 +185,5 @@ namespace UnityEngine
 			foreach (Coroutine co in Engine.coroutines)
 				if (co.owner == this) co.done = true;
 		}
-		public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
 	}
 }
