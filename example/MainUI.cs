@@ -122,7 +122,8 @@ static partial class MainScene
 		Button(ButtonType.ReturnFromMerchant, merchant.prePanel);
 		merchant.postPanel = Make("PostPanel", merchant.panel).transform;
 		Button(ButtonType.ReturnFromMerchant, merchant.postPanel);
-		Fill(merchant);
+		Labels(merchant, merchant.prePanel, "preTitle", "preDesc");
+		Labels(merchant, merchant.postPanel, "postTitle", "postDesc");
 
 		OptionsUI options = ui.optionsUI = Panel<OptionsUI>(ui);
 		options.shopPanel = Slide(options.panel, "ShopPanel");
