@@ -256,10 +256,8 @@ public class JobTests
 	[Fact]
 	public void G17_LostBattleFailsTheQuest()
 	{
-		Start(Rich(100000).Append("Quest=1").ToArray());
-		Quest quest = Game.GetCurrentQuest();
-		Run("press OpenFastTravel", "press FastTravel Tavern", "wait 2", "swipe left", "wait 1.6", "press ToggleQuestInterface", "wait 0.5", "press StartQuest");
-		Run("press IncreaseQuestStep", "wait 6", "press IncreaseQuestStep", "wait 1", "press JoinParty", "wait 6", "press IncreaseQuestStep", "wait 30");
+		Quest quest = QuestToBattle(1);
+		Run("wait 24");
 		Assert.Equal(1, quest.failReason);
 		Assert.Contains("All your party are dead", Run("show"));
 		Run("press IncreaseQuestStep");

@@ -45,6 +45,15 @@ static class Play
 		return Run(Enumerable.Repeat(new[] { "swipe " + side, "wait 1.6" }, count).SelectMany(c => c).ToArray());
 	}
 
+	// Starts quest number n from the Quest Board and plays it to its battle (all quests open the same way).
+	public static Quest QuestToBattle(int n)
+	{
+		Start(Rich(1e9).Append("Quest=" + n).ToArray());
+		Run("press OpenFastTravel", "press FastTravel Tavern", "wait 2", "swipe left", "wait 1.6", "press ToggleQuestInterface", "wait 0.5", "press StartQuest");
+		Run("press IncreaseQuestStep", "wait 6", "press IncreaseQuestStep", "wait 1", "press JoinParty", "wait 6", "press IncreaseQuestStep", "wait 6");
+		return Game.GetCurrentQuest();
+	}
+
 	public static GameManager Game { get { return GameManager.gameManager; } }
 	public static LevelManager Level { get { return Game.levelManager; } }
 	public static UIManager UI { get { return Game.uiManager; } }

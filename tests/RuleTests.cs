@@ -175,10 +175,7 @@ public class RuleTests
 	[Fact]
 	public void LosingAKeyCharacterFailsTheQuest()
 	{
-		Start(Rich(1e9).Append("Quest=5").ToArray());
-		Quest quest = Game.GetCurrentQuest();
-		Run("press OpenFastTravel", "press FastTravel Tavern", "wait 2", "swipe left", "wait 1.6", "press ToggleQuestInterface", "wait 0.5", "press StartQuest");
-		Run("press IncreaseQuestStep", "wait 6", "press IncreaseQuestStep", "wait 1", "press JoinParty", "wait 6", "press IncreaseQuestStep", "wait 6");
+		Quest quest = QuestToBattle(5);
 		QuestGuard front = quest.GetFirstQuestGuard();
 		front.dontLetDie = true;
 		front.Damage(1e9f);
@@ -191,10 +188,7 @@ public class RuleTests
 	[Fact]
 	public void TeleportSwapsATappedGuardToTheFront()
 	{
-		Start(Rich(1e9).Append("Quest=5").ToArray());
-		Quest quest = Game.GetCurrentQuest();
-		Run("press OpenFastTravel", "press FastTravel Tavern", "wait 2", "swipe left", "wait 1.6", "press ToggleQuestInterface", "wait 0.5", "press StartQuest");
-		Run("press IncreaseQuestStep", "wait 6", "press IncreaseQuestStep", "wait 1", "press JoinParty", "wait 6", "press IncreaseQuestStep", "wait 6");
+		Quest quest = QuestToBattle(5);
 		quest.abilityCurrency = 50;
 		UI.normalQuestUI.UpdateAttackPanel();
 		Run("press TeleportHeroMode");
