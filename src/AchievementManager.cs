@@ -13,7 +13,7 @@ public class AchievementManager : GameMaster
 {
     public Statue[] statues;
     /// <summary>
-    /// Cached sum of all statue bonuses; it stays 0 until CalculateStatueTotalBonus first runs.
+    /// Cached sum of all statue bonuses; Start computes it from the saved levels.
     /// </summary>
     private float statueBonus;
 
@@ -537,6 +537,7 @@ public class AchievementManager : GameMaster
 
     void Start()
     {
+        CalculateStatueTotalBonus();
         CheckAchievements();
         StartCoroutine(ReportAchievements());
     }

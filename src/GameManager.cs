@@ -529,7 +529,7 @@ public class GameManager : GameMaster
         {
             return false;
         }
-        if (GetLevelManager().ShouldDoubleCoins() == true)
+        if (GetLevelManager().doubleCoins == true)
         {
             return false;
         }
@@ -775,13 +775,18 @@ public class GameManager : GameMaster
 
     IEnumerator FastTravelIEnumerator(int modifier, Building buildingTarget)
     {
+        BuildingObject buildingBefore = GetLevelManager().GetActiveBuilding();
         GetLevelManager().FastForwardBuildings(modifier);
 
         yield return new WaitForSeconds(0.1f);
-        if (GetLevelManager().GetActiveBuilding().buildingUniqueID == buildingTarget)
+        if (GetLevelManager().GetActiveBuilding().buildingUniqueID == buildingTarget || GetLevelManager().GetActiveBuilding() == buildingBefore)
         {
             GetLevelManager().TurnOffMoving();
             GetUIManager().UpdateSpotLightArrows();
+            if (GetActiveBuilding().king != null)
+            {
+                GetActiveBuilding().king.MoveKingToPosition();
+            }
         }
         else
         {

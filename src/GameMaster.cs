@@ -57,7 +57,7 @@ public class GameMaster : MonoBehaviour {
 			case QuestEntity.BadArcher	: returnString = "Archer"; break;
 			case QuestEntity.Wisp	: returnString = "Wisp"; break;
 			case QuestEntity.Merchant	: returnString = "Merchant"; break;
-			case QuestEntity.PeasantMale: returnString = "Pesant"; break;
+			case QuestEntity.PeasantMale: returnString = "Peasant"; break;
 		}
 		return returnString;
 	}
@@ -146,17 +146,17 @@ public class GameMaster : MonoBehaviour {
 		if(newNumber == GetGameManager().GetCurrentPrestige().maxCoins)
 			pattern = "N0";
 
-		if(newNumber >= 1000000000000000000000000f)
+		if(newNumber >= 1000000000000000000000000d)
 		{
-			shortNumber = (newNumber / 1000000000000000000000000f).ToString(pattern);
+			shortNumber = (newNumber / 1000000000000000000000000d).ToString(pattern);
 			if(isLong)
 				shortNumber += " Septillion";
 			else
 				shortNumber += " Sept";
 		}
-		else if(newNumber >= 1000000000000000000000f)
+		else if(newNumber >= 1000000000000000000000d)
 		{
-			shortNumber = (newNumber / 1000000000000000000000f).ToString(pattern);
+			shortNumber = (newNumber / 1000000000000000000000d).ToString(pattern);
 			if(isLong)
 				shortNumber += " Sextillion";
 			else
@@ -203,17 +203,17 @@ public class GameMaster : MonoBehaviour {
 				shortNumber += " Mill";
 		}
 
-		else if(newNumber <= -1000000000000000000000000f)
+		else if(newNumber <= -1000000000000000000000000d)
 		{
-			shortNumber = (newNumber / 1000000000000000000000000f).ToString(pattern);
+			shortNumber = (newNumber / 1000000000000000000000000d).ToString(pattern);
 			if(isLong)
 				shortNumber += " Septillion";
 			else
 				shortNumber += " Sept";
 		}
-		else if(newNumber <= -1000000000000000000000f)
+		else if(newNumber <= -1000000000000000000000d)
 		{
-			shortNumber = (newNumber / 1000000000000000000000f).ToString(pattern);
+			shortNumber = (newNumber / 1000000000000000000000d).ToString(pattern);
 			if(isLong)
 				shortNumber += " Sextillion";
 			else

@@ -25,7 +25,7 @@ public class OptionsUI : UIMaster
 
     public override void UpdatePanel()
     {
-        if (GetGameManager().inApp.purchasing)
+        if (IsAmazonBuild() ? GetGameManager().inAppAmazon.purchasing : GetGameManager().inAppAndroid.purchasing)
         {
             purchaseButton.isEnabled = false;
         } else

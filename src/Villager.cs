@@ -45,6 +45,9 @@ public class Villager : GameMaster {
 		if(GetLevelManager().doubleCoins){
 			tempDoubleCoins=2;
 		}
+		if(GetLevelManager().tripleCoins){
+			tempDoubleCoins=3;
+		}
 
 		if (building == GetLevelManager ().activeBuilding && !GetLevelManager ().IsQuestModeOn ()) {
 			Color textColor=Color.white;

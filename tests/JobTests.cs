@@ -34,10 +34,11 @@ public class JobTests
 	[Fact]
 	public void G03_FrenzyGivesDoubleCoinsThenCoolsDown()
 	{
-		Start();
-		for (int second = 0; second < 6; second++)
+		Start("TargetTime=10.0");
+		for (int second = 0; second < 11; second++)
 			Run("press TapBuilding", "press TapBuilding", "press TapBuilding", "press TapBuilding", "press TapBuilding", "wait 0.5");
 		Assert.Contains("label UI Root/doubleCoins: DOUBLE COINS!!!!!", Run("show"));
+		Assert.True(PlayerPrefs.GetFloat("TargetTime") > 10);
 		Assert.Contains("HUD: +10", Run("press TapBuilding"));
 		Assert.Equal(Vector3.zero, UI.merchant1.localPosition);
 		Run("wait 2");
@@ -84,6 +85,8 @@ public class JobTests
 		Assert.Contains("HUD: +2", output);
 		Assert.True(Level.GetCoins() >= 4);
 		Assert.Matches("[1-9] Per Sec", output);
+		Start("HouseLevel=1", "HouseVillagerLevel=1", "StatueMerchantStatue=4", "StatueSmithStatue=4");
+		Assert.Contains("HUD: +4", Run("wait 3.5"));
 	}
 
 	[Fact]
@@ -328,11 +331,14 @@ public class JobTests
 	{
 		Start(Done);
 		Assert.Contains("not shown", Run("press OpenFastTravel"));
-		Start(Rich(0));
+		Start(Rich(0).Where(pref => !pref.StartsWith("Surgery")).ToArray());
 		Run("press OpenFastTravel", "wait 0.5", "press FastTravel Bakery", "wait 1");
 		Assert.Equal(Building.Bakery, Level.activeBuilding.buildingUniqueID);
 		Run("press OpenFastTravel", "wait 0.5", "press ReturnFromFastTravel");
 		Assert.Contains("button TapBuilding", Run("show"));
+		Run("press OpenFastTravel", "wait 0.5", "press FastTravel MagicShack", "wait 3");
+		Assert.Equal(Building.Surgery, Level.activeBuilding.buildingUniqueID);
+		Assert.Contains("== Windmill", Run("swipe right"));
 	}
 
 	[Fact]
@@ -397,6 +403,8 @@ public class JobTests
 		Assert.Contains("coins 1.2 Million", Run("show"));
 		Start(Rich(1e12));
 		Assert.Contains("coins 1 Trillion | Max Coins Reached", Run("wait 1"));
+		Start(Rich(1e21).Append("Prestige=3").ToArray());
+		Assert.Contains("coins 1 Sextillion", Run("show"));
 	}
 
 	[Fact]
