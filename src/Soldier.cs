@@ -20,7 +20,7 @@ public class Soldier : GameMaster {
 	}
 
 	bool IsFighting () {
-		return building != null && building == GetActiveBuilding() && GetLevelManager().IsInFightMode() && GetLevelManager().CanAttack();
+		return building == GetActiveBuilding() && GetLevelManager().IsInFightMode() && GetLevelManager().CanAttack();
 	}
 
 	IEnumerator DoDamage () {

@@ -63,15 +63,12 @@ public class SoundManager : GameMaster {
 	}
 
 	void PlaySound (AudioClip clip) {
-		if(IsSoundOn() && clip != null)
+		if(IsSoundOn())
 			soundSource.PlayOneShot(clip);
 	}
 
 	public void PlaySoundSpecific (AudioSource source, AudioClip clip) {
-		if(source == null)
-			source = soundSource;
-
-		if(IsSoundOn() && clip != null)
+		if(IsSoundOn())
 			source.PlayOneShot(clip);
 	}
 
@@ -108,12 +105,10 @@ public class SoundManager : GameMaster {
 	}
 
 	public void PlayMerchantSounds () {
-		if(merchantSounds.Length > 0)
-			PlaySound(merchantSounds[Random.Range(0, merchantSounds.Length)]);
+		PlaySound(merchantSounds[Random.Range(0, merchantSounds.Length)]);
 	}
 
 	public void PlayBattleSounds (int number) {
-		if(number >= 0 && number < battleSounds.Length)
-			PlaySound(battleSounds[number]);
+		PlaySound(battleSounds[number]);
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for NGUI's UIPopupList (items, value; a new value raises onChange with current set), EventDelegate
 // and Localization (language kept in PlayerPrefs, knownLanguages).
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -49,7 +48,6 @@ public static class Localization
 		get { return PlayerPrefs.GetString("Language", knownLanguages[0]); }
 		set
 		{
-			if (Array.IndexOf(knownLanguages, value) < 0 || value == language) return;
 			PlayerPrefs.SetString("Language", value);
 			Engine.Write("Language: " + value);
 		}

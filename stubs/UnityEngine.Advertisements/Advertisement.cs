@@ -1,5 +1,5 @@
 // Stand-in for the Unity Ads service (UnityEngine.Advertisements): ready once initialised; Show logs the
-// zone and reports Finished to the callback.
+// zone and reports Finished to the callback. Also holds the empty UnityEngine.UI namespace that a script imports.
 using System;
 
 namespace UnityEngine.Advertisements

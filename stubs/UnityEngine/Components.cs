@@ -81,10 +81,7 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Transform transform;
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 	}
 
 	public class Collider : Component { }
@@ -100,10 +97,7 @@ namespace UnityEngine
 				if (go.GetComponent<Collider>() == null) continue;
 				float distance = (go.transform.position - ray.origin).magnitude;
 				if ((layerMask & (1 << go.layer)) == 0 || distance > maxDistance) return false;
-				hit.transform = go.transform;
 				hit.collider = go.GetComponent<Collider>();
-				hit.point = go.transform.position;
-				hit.distance = distance;
 				return true;
 			}
 			return false;
@@ -144,7 +138,6 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 	}
 
 	public class Animation : Behaviour

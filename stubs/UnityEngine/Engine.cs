@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float frameTime = 0.05f;
+		internal const float frameTime = 0.05f;
 		public static readonly List<string> log = new List<string>();
 		static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -22,7 +22,7 @@ namespace UnityEngine
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
 		// An answer from outside the game (a store, say) that arrives on the next frame.
-		public static void Later(Action answer) { later.Add(answer); }
+		internal static void Later(Action answer) { later.Add(answer); }
 		static readonly List<Action> later = new List<Action>();
 
 		internal static void Register(GameObject go) { objects.Add(go); }
@@ -41,7 +41,7 @@ namespace UnityEngine
 
 
 		// Calls a message such as "Start" on a behaviour, private or public, as Unity does.
-		public static void Call(MonoBehaviour b, string message, params object[] args)
+		internal static void Call(MonoBehaviour b, string message, params object[] args)
 		{
 			MethodInfo m = FindMethod(b.GetType(), message, args.Length);
 			// As in Unity, a message's parameter may be left out.
@@ -115,7 +115,7 @@ namespace UnityEngine
 				if (!b.destroyed && b.isActiveAndEnabled) Call(b, message);
 		}
 
-		public static void Step()
+		internal static void Step()
 		{
 			Input.NextFrame();
 			List<Action> due = new List<Action>(later);
@@ -278,17 +278,11 @@ namespace UnityEngine
 		{
 			if (done) return;
 			if (waitOn is WaitForSeconds && Time.time < resumeAt - 0.0001f) return;
-			if (waitOn is Coroutine other && !other.done) return;
-			if (waitOn is AsyncOperation op && !op.isDone) return;
 			Advance();
 		}
 	}
 
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone;
-		public float progress;
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class Time
 	{
@@ -311,7 +305,7 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			Engine.RequestLoad(name);
-			return new AsyncOperation { isDone = true, progress = 1 };
+			return new AsyncOperation();
 		}
 	}
 
@@ -319,7 +313,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		public static string path;
+		internal static string path;
 
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
@@ -327,7 +321,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
-		public static void DeleteAll() { values.Clear(); }
+		internal static void DeleteAll() { values.Clear(); }
 
 		public static void Load(string file)
 		{
