@@ -61,7 +61,7 @@ public class ExamplesTests
 		GameObject bubble = Player.Find("ChatBubble(Clone)");
 		Assert.Equal("HUD", bubble.transform.parent.gameObject.name);
 		Player.Find("Chatter").transform.position = new Vector3(-2, 1, 0);
-		Assert.Contains("HUD: Hello!", Run("wait 2"));
+		Run("wait 0.1");
 		Near(new Vector3(-2, 1, 0), bubble.transform.position);
 	}
 

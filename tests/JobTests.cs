@@ -5,8 +5,10 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-public class JobTests
+public class JobTests : IDisposable
 {
+	public void Dispose() { DeletePrefs(); }
+
 	[Fact]
 	public void G01_StartSetsUpPrefsAdsAnalyticsCoinsAndMerchantTimer()
 	{
@@ -180,13 +182,11 @@ public class JobTests
 	[Fact]
 	public void G13_StatuesComeFromProgressAndShowInThePanel()
 	{
-		Start(Done.Append("Quest=4").Append("StatuesUnlocked=1").ToArray());
+		Start(Rich(0).Append("Quest=4").Append("StatuesUnlocked=1").ToArray());
 		Assert.Equal(1, Pref("StatueSoldierStatue"));
-		Assert.Equal(0.15f, Game.achievementManager.GetStatueTotalBonus(), 3);
+		Assert.Equal(0.25f, Game.achievementManager.GetStatueTotalBonus(), 3);
 		Assert.True(Game.achievementManager.statues[0].statue[1].gameObject.activeSelf);
-		Run("press OpenFastTravel");
-		Game.levelManager.activeBuilding = Level.buildingList[13];
-		Level.activeBuilding.UpdateBuilding();
+		GoToStatues();
 		Run("press ToggleInfoInterface", "wait 0.5");
 		Assert.Contains("Soldier Statue I", Run("show"));
 		Run("press ChangeStatueLeft", "wait 0.6");
@@ -197,7 +197,7 @@ public class JobTests
 	[Fact]
 	public void G14_BuyGemAndPrestige()
 	{
-		Start(Done.Append("coins=1000000000000").ToArray());
+		Start(Done.Concat(new[] { "coins=1000000000000", "TapPowerLevel=4", "HouseLevel=5", "LumberyardUnlocked=1", "LumberyardProtected=1", "IdleGoldPool=50" }).ToArray());
 		Run("swipe right", "wait 1.6", "press OpenGetMoreGems", "wait 0.5", "press BuyGem", "press OpenInfoPanel", "wait 0.5");
 		Assert.Equal(1, Pref("GemCount"));
 		Assert.Contains("Prestige now!", Run("show"));
@@ -206,6 +206,10 @@ public class JobTests
 		Assert.Equal(0, Pref("GemCount"));
 		Assert.Equal(Building.Castle, Level.activeBuilding.buildingUniqueID);
 		Assert.Contains("label UI Root/prestigeLevel: 2", Run("show"));
+		Assert.Equal(0, Pref("TapPowerLevel") + Pref("HouseLevel") + Pref("LumberyardUnlocked") + Pref("LumberyardProtected"));
+		Assert.Equal(1, Pref("HouseUnlocked"));
+		Assert.Equal(0, Game.GetIdleGoldPool());
+		Assert.Equal(2, Game.GetCurrentPrestige().modifier);
 	}
 
 	[Fact]
@@ -351,9 +355,8 @@ public class JobTests
 		Assert.Contains("Analytics: TwitterClick", output);
 		Assert.Contains("OpenURL https://www.facebook.com/", output);
 		Assert.Contains("Analytics: FiveHopesClick", output);
-		Start(Done.Append("StatuesUnlocked=1").ToArray());
-		Level.activeBuilding = Level.buildingList[13];
-		Level.activeBuilding.UpdateBuilding();
+		Start(Rich(0).Append("StatuesUnlocked=1").ToArray());
+		GoToStatues();
 		Assert.Contains("Social: achievements shown", Run("press GameCenter"));
 	}
 
@@ -410,12 +413,11 @@ public class JobTests
 	[Fact]
 	public void G28_PrefsFileKeepsTheGameBetweenRuns()
 	{
-		string file = System.IO.Path.GetTempFileName();
-		Player.Start(file, false);
+		Player.Start(PrefsFile, false);
 		Run("press TapBuilding", "press TapBuilding", "pause");
-		Assert.Contains("coins\t10", System.IO.File.ReadAllText(file));
+		Assert.Contains("coins\t10", System.IO.File.ReadAllText(PrefsFile));
 		Run("resume", "quit");
-		Assert.Contains("coins 10", Player.Start(file, false));
+		Assert.Contains("coins 10", Player.Start(PrefsFile, false));
 		Assert.Equal(1, Pref("SetUp"));
 	}
 }

@@ -16,6 +16,11 @@ static class Play
 		return Done.Concat(built.SelectMany(b => new[] { b + "Unlocked=1", b + "Protected=1" })).Append("coins=" + coins).ToArray();
 	}
 
+	// The prefs file of every start; the test classes delete it when a test ends.
+	public static readonly string PrefsFile = Path.GetTempFileName();
+
+	public static void DeletePrefs() { File.Delete(PrefsFile); }
+
 	// Prefs as key=value; whole numbers are ints but for the doubles the game keeps as strings.
 	public static string Start(params string[] prefs)
 	{
@@ -24,15 +29,14 @@ static class Play
 
 	public static string StartOn(bool amazon, params string[] prefs)
 	{
-		string file = Path.GetTempFileName();
-		File.WriteAllLines(file, prefs.Select(p =>
+		File.WriteAllLines(PrefsFile, prefs.Select(p =>
 		{
 			string[] kv = p.Split('=');
 			string type = kv[1].Contains('.') ? "float" : "int";
-			if (kv[0] == "coins" || kv[0] == "sysString") type = "string";
+			if (kv[0] == "coins" || kv[0] == "sysString" || kv[0] == "IdleGoldPool") type = "string";
 			return type + "\t" + kv[0] + "\t" + kv[1];
 		}));
-		return Player.Start(file, amazon);
+		return Player.Start(PrefsFile, amazon);
 	}
 
 	public static string Run(params string[] commands)
@@ -52,6 +56,12 @@ static class Play
 		Run("press OpenFastTravel", "press FastTravel Tavern", "wait 2", "swipe left", "wait 1.6", "press ToggleQuestInterface", "wait 0.5", "press StartQuest");
 		Run("press IncreaseQuestStep", "wait 6", "press IncreaseQuestStep", "wait 1", "press JoinParty", "wait 6", "press IncreaseQuestStep", "wait 6");
 		return Game.GetCurrentQuest();
+	}
+
+	// Fast travel to the Magic Shack, then a swipe on to the Statues.
+	public static void GoToStatues()
+	{
+		Run("press OpenFastTravel", "wait 0.5", "press FastTravel MagicShack", "wait 2", "press ReturnFromFastTravel", "swipe left", "wait 1.6");
 	}
 
 	public static GameManager Game { get { return GameManager.gameManager; } }

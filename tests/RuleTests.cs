@@ -5,8 +5,10 @@ using UnityEngine;
 using Xunit;
 using static Play;
 
-public class RuleTests
+public class RuleTests : IDisposable
 {
+	public void Dispose() { DeletePrefs(); }
+
 	[Fact]
 	public void StatueLevelsNeverDropAndGiveTheirBonusesAndPoints()
 	{
@@ -134,20 +136,6 @@ public class RuleTests
 		UI.ShowResetUI();
 		Assert.Equal("Max Prestige", UI.resetUI.prestigeNow.text);
 		Assert.Equal("Max", UI.resetUI.prestigeCount.text);
-	}
-
-	[Fact]
-	public void PrestigeResetsBuildingsAndResearch()
-	{
-		Start(Rich(0).Concat(new[] { "GemCount=3", "TapPowerLevel=4", "HouseLevel=5", "IdleGoldPool=50" }).ToArray());
-		Game.IncreasePrestigeLevel();
-		Run("wait 8");
-		Assert.Equal(1, Pref("Prestige"));
-		Assert.Equal(2, Pref("GemCount"));
-		Assert.Equal(0, Pref("TapPowerLevel") + Pref("HouseLevel") + Pref("LumberyardUnlocked") + Pref("LumberyardProtected"));
-		Assert.Equal(1, Pref("HouseUnlocked"));
-		Assert.Equal(0, Game.GetIdleGoldPool());
-		Assert.Equal(2, Game.GetCurrentPrestige().modifier);
 	}
 
 	[Fact]
