@@ -253,7 +253,7 @@ static partial class MainScene
 		king.startLeft = startLeft;
 		king.kingHolder = Make("KingHolder", king.transform, 0, 3).transform;
 		king.kingSounds = Lines(king.transform, "Line", "A fine day in the kingdom.", "The people are working hard, sire.", "Gold, gold, lovely gold!");
-		king.kingSoldierSounds = Lines(king.transform, "Soldier", "Mercenaries! Hire soldiers and drive them out!", "Those brutes hold our land.");
+		king.kingSoldierSounds = Lines(king.transform, "Fight", "Mercenaries! Hire soldiers and drive them out!", "Those brutes hold our land.");
 		king.kingNoBuildingSounds = Lines(king.transform, "Empty", "We should build something here.", "An empty plot, what a waste.");
 		Fill(king);
 		return king;

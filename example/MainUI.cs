@@ -48,9 +48,15 @@ static partial class MainScene
 		Transform p = core.panel;
 		core.buildHolder = Make("BuildHolder", p).transform;
 		core.buyButton = Press(ButtonType.UnlockBuilding, core.buildHolder);
-		core.normalBuildingHolder = Make("NormalBuildingHolder", p).transform;
-		Button(ButtonType.ShowBuildingUpgradePanel, core.normalBuildingHolder);
-		core.villagerUpgradeButton = Button(ButtonType.ShowVillagerUpgradePanel, core.normalBuildingHolder).transform;
+		Labels(core, core.buildHolder, "buildingUnlockCost");
+		Transform s = core.normalBuildingHolder = Make("NormalBuildingHolder", p).transform;
+		Button(ButtonType.ShowBuildingUpgradePanel, s);
+		core.villagerUpgradeButton = Button(ButtonType.ShowVillagerUpgradePanel, s).transform;
+		Labels(core, s, "buildingLvl", "villagerLvl");
+		core.buildingSprite = Add<UISprite>("buildingSprite", s);
+		core.villagerSprite = Add<UISprite>("villagerSprite", s);
+		core.buildingProgressBar = Add<UIProgressBar>("buildingProgressBar", s);
+		core.villagerProgressBar = Add<UIProgressBar>("villagerProgressBar", s);
 		core.attackHolderPreview = Make("AttackHolderPreview", p).transform;
 		Button(ButtonType.EnterAttackMode, core.attackHolderPreview);
 		Button(ButtonType.ShowSoldierUpgradePanel, core.attackHolderPreview);
@@ -72,7 +78,7 @@ static partial class MainScene
 
 		TutorialUI tutorial = ui.tutorialUI = Panel<TutorialUI>(ui);
 		string[] hints = { "Tap the House to earn gold!", "Keep tapping! 100 gold builds the next level.", "Open the House and upgrade it.",
-			"Your peasant earns gold. Tap on to 200 gold.", "Now upgrade your peasants.", "Swipe to visit your other buildings.", "Swipe left to see the Watchtower." };
+			"Your peasant earns gold. Tap on to 200 gold.", "Now upgrade your peasants.", "Swipe to visit your other buildings.", "Swipe right to see the Watchtower." };
 		tutorial.tutorialLabels = new Transform[hints.Length];
 		for (int i = 0; i < hints.Length; i++) tutorial.tutorialLabels[i] = Inactive(Label(tutorial.panel, "Tutorial" + (i + 1), hints[i])).transform;
 
@@ -243,6 +249,10 @@ static partial class MainScene
 		castle.upgradeIcons = Children(castle.upgradeHolder, "Icon", gm.castle.castleUpgrades.Length);
 		Fill(castle, castle.shopPanel);
 
+		ui.prestigeSprite = Inactive(Make("prestigeSprite", ui.transform).transform);
+		Labels(ui, ui.prestigeSprite, "prestigeLevel");
+		ui.gemSprite = Inactive(Make("gemSprite", ui.transform).transform);
+		Labels(ui, ui.gemSprite, "gemCount");
 		Fill(ui);
 		ui.doubleCoins.gameObject.SetActive(false);
 	}

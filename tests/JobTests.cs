@@ -52,7 +52,7 @@ public class JobTests
 		Start(Done.Concat(new[] { "coins=600", "LumberyardProtected=1" }).ToArray());
 		Run("swipe left", "wait 1.6");
 		string shown = Run("show");
-		Assert.Contains("label Panel/buildingUnlockCost: 500", shown);
+		Assert.Contains("label BuildHolder/buildingUnlockCost: 500", shown);
 		Assert.Contains("button UnlockBuilding", shown);
 		Run("press UnlockBuilding");
 		Assert.Equal(1, Pref("LumberyardUnlocked"));
@@ -202,7 +202,7 @@ public class JobTests
 		Assert.Equal(1, Pref("Prestige"));
 		Assert.Equal(0, Pref("GemCount"));
 		Assert.Equal(Building.Castle, Level.activeBuilding.buildingUniqueID);
-		Assert.Contains("label UI Root/prestigeLevel: 2", Run("show"));
+		Assert.Contains("label prestigeSprite/prestigeLevel: 2", Run("show"));
 	}
 
 	[Fact]
