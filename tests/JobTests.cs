@@ -55,7 +55,7 @@ public class JobTests : IDisposable
 		Start(Done.Concat(new[] { "coins=600", "LumberyardProtected=1" }).ToArray());
 		Run("swipe left", "wait 1.6");
 		string shown = Run("show");
-		Assert.Contains("label Panel/buildingUnlockCost: 500", shown);
+		Assert.Contains("label BuildHolder/buildingUnlockCost: 500", shown);
 		Assert.Contains("button UnlockBuilding", shown);
 		Run("press UnlockBuilding");
 		Assert.Equal(1, Pref("LumberyardUnlocked"));
@@ -205,7 +205,7 @@ public class JobTests : IDisposable
 		Assert.Equal(1, Pref("Prestige"));
 		Assert.Equal(0, Pref("GemCount"));
 		Assert.Equal(Building.Castle, Level.activeBuilding.buildingUniqueID);
-		Assert.Contains("label UI Root/prestigeLevel: 2", Run("show"));
+		Assert.Contains("label prestigeSprite/prestigeLevel: 2", Run("show"));
 		Assert.Equal(0, Pref("TapPowerLevel") + Pref("HouseLevel") + Pref("LumberyardUnlocked") + Pref("LumberyardProtected"));
 		Assert.Equal(1, Pref("HouseUnlocked"));
 		Assert.Equal(0, Game.GetIdleGoldPool());
