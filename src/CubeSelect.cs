@@ -10,11 +10,10 @@ public class CubeSelect : MonoBehaviour {
 	
 	#region Monobehaviour callbacks
 	void OnEnable(){
-		// The handler is added in OnEnable and removed only in OnDestroy.
 		EasyTouch.On_SimpleTap += On_SimpleTap;		
 	}
 
-	void OnDestroy(){
+	void OnDisable(){
 		EasyTouch.On_SimpleTap -= On_SimpleTap;
 	}
 #endregion

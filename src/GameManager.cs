@@ -87,10 +87,15 @@ public class GameManager : GameMaster
             {
                 totalSeconds = 21600;
             }
+            else if (totalSeconds < 0)
+            {
+                totalSeconds = 0;
+            }
 
             double coinsToAdd = GetLevelManager().OffLineGold() * totalSeconds;
 
             SaveDataDouble("IdleGoldPool", (GetIdleGoldPool() + coinsToAdd));
+            SaveDataString("sysString", currentDate.ToBinary().ToString());
 
         }
     }

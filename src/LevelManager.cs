@@ -929,7 +929,9 @@ public class LevelManager : GameMaster {
 			}
 		}
 
-		IncreaseCoinsPerSec (newCoins * multipler);
+		if (newCoins > 0) {
+			IncreaseCoinsPerSec (newCoins * multipler);
+		}
 		SetCoins(GetCoins() + (newCoins * multipler));
 	}
 
@@ -966,7 +968,7 @@ public class LevelManager : GameMaster {
 	public void StartQuest() {
 		if (GetGameManager().GetCurrentQuest() != null) {
 
-			if (GetLevelManager().GetCoins() >= GetGameManager().GetCurrentQuest().questCost) {
+			if (GetLevelManager().GetCoins() >= GetGameManager().GetCurrentQuest().questCost || GetGameManager().GetCurrentQuest().isCostGems) {
 				for (int x = 0; x < GetLevelManager().buildingList.Length; x++) {
 					if (GetLevelManager().buildingList[x].buildingUniqueID == Building.BlackSmiths && !GetLevelManager().buildingList[x].IsBuildingUnlocked()) {
 						return;

@@ -12,7 +12,7 @@ public class MutliFingersScreenTouch : MonoBehaviour {
 		EasyTouch.On_TouchStart += On_TouchStart;		
 	}
 
-	void OnDestroy(){
+	void OnDisable(){
 		EasyTouch.On_TouchStart -= On_TouchStart;
 	}
 	#endregion

@@ -1008,7 +1008,7 @@ public class Quest : GameMaster
                 questEnemies.Add(tr.GetComponent<QuestGuard>());
                 tr.GetComponent<QuestGuard>().InitializeGuard(true, baseHealth, currentStage.baseAttack);
             }
-            targetView = 45 + (questGuards.Count + questEnemies.Count * 7f);
+            targetView = 45 + (questGuards.Count + questEnemies.Count) * 7f;
             MoveParty(13f - (questGuards.Count * 1.5f), 5f, 3f);
 
             UpdateCameraForEnemy();

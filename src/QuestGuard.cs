@@ -137,7 +137,7 @@ public class QuestGuard : GameMaster {
 
 		SetAttack();
 		ResetArmourAmount();
-		armourBroken = false;
+		armourBroken = armourAmount <= 0f;
 		StartCoroutine(AttackStartIEnumerator());
 	}
 	
@@ -173,7 +173,7 @@ public class QuestGuard : GameMaster {
 	public void ResetArmourAmount () {
 		maxArmourAmount = maxHealth / 10f * armour;
 		armourAmount = maxArmourAmount;
-		armourBroken = false;
+		armourBroken = armourAmount <= 0f;
 	}
 	
 	public float GetHealthAsAPercentage () {

@@ -321,13 +321,15 @@ public class JobTests : IDisposable
 	{
 		string hourAgo = DateTime.Now.AddHours(-1).ToBinary().ToString();
 		Start(Done.Concat(new[] { "HouseLevel=1", "sysString=" + hourAgo }).ToArray());
+		Run("resume");
 		Assert.Equal(360, Game.GetIdleGoldPool(), 0);
+		string credited = PlayerPrefs.GetString("sysString");
 		Run("press OpenCollectGoldUI");
 		Assert.Contains("label Panel/goldGainedLabel: +360 gold", Run("show"));
 		Run("press CollectIdleGold");
 		Assert.Equal(360, Level.GetCoins(), 0);
 		Run("quit");
-		Assert.NotEqual(hourAgo, PlayerPrefs.GetString("sysString"));
+		Assert.NotEqual(credited, PlayerPrefs.GetString("sysString"));
 	}
 
 	[Fact]
