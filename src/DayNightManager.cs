@@ -105,7 +105,7 @@ public class DayNightManager : GameMaster
         }
 
         transitionTime = 0;
-        transitionDuration = timeInGameSeconds * 2;
+        transitionDuration = timeInGameSeconds * timeModifier;
 
         targetAmbientSkyColor = activeLightState.ambientSkyColor;
         targetSunColor = activeLightState.sunColor;

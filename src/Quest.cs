@@ -63,7 +63,7 @@ public class Quest : GameMaster
     {
         if (state)
         {
-            if (GetTeleportMode() == 1)
+            if (GetTeleportMode() == (int)TeleportMode.TeleportFriendly)
             {
                 TurnTeleportModeOff();
             }
@@ -82,7 +82,7 @@ public class Quest : GameMaster
         }
         else
         {
-            if (GetTeleportMode() == 2)
+            if (GetTeleportMode() == (int)TeleportMode.TeleportFoe)
             {
                 TurnTeleportModeOff();
             }
@@ -133,7 +133,7 @@ public class Quest : GameMaster
 
     public void TurnTeleportModeOff()
     {
-        teleportMode = 0;
+        teleportMode = (int)TeleportMode.None;
         for (int i = 0; i < questGuards.Count; i++)
         {
             questGuards[i].TurnOffPointer();
@@ -152,7 +152,7 @@ public class Quest : GameMaster
     {
         if (state)
         {
-            teleportMode = 1;
+            teleportMode = (int)TeleportMode.TeleportFriendly;
 
             for (int i = 0; i < questGuards.Count; i++)
             {
@@ -164,7 +164,7 @@ public class Quest : GameMaster
         }
         else
         {
-            teleportMode = 2;
+            teleportMode = (int)TeleportMode.TeleportFoe;
 
             if (questEnemies.Count > 0)
             {
@@ -570,12 +570,12 @@ public class Quest : GameMaster
 
     public float GetFoeTeleportProgress()
     {
-        return ((float)abilityCurrency / 25);
+        return ((float)abilityCurrency / foeTeleportTarget);
     }
 
     public float GetGuardTeleportProgress()
     {
-        return ((float)abilityCurrency / 50);
+        return ((float)abilityCurrency / guardTeleportTarget);
     }
 
     public bool CanUseGuardTeleport()
@@ -1199,9 +1199,7 @@ public class Quest : GameMaster
         else if (stage.GetComponent<QuestStageStranger>() != null)
         {
             QuestStageStranger currentStage = stage.GetComponent<QuestStageStranger>();
-            bool moveChars = true;
-
-            if (currentStage.moveTowardsStrangers == moveChars && currentStage.strangersEnter == moveChars)
+            if (currentStage.moveTowardsStrangers && currentStage.strangersEnter)
             {
                 MoveGuards(amount, kingMoveSpeed, guardMoveSpeed);
             }
@@ -1286,7 +1284,7 @@ public class Quest : GameMaster
             }
 
             //Check for Teleport Mode
-            if ((GetTeleportMode() == 1 || GetTeleportMode() == 2) && CanAttack())
+            if ((GetTeleportMode() == (int)TeleportMode.TeleportFriendly || GetTeleportMode() == (int)TeleportMode.TeleportFoe) && CanAttack())
             {
                 if (Input.GetMouseButtonDown(0))
                 {
@@ -1324,7 +1322,7 @@ public class Quest : GameMaster
             if (newQuestGuard.enemy)
             {
                 //Swap Foe
-                if (GetTeleportMode() == 2)
+                if (GetTeleportMode() == (int)TeleportMode.TeleportFoe)
                 {
                     if (SwapHeroeCont(newQuestGuard, ref questEnemies))
                     {
@@ -1336,7 +1334,7 @@ public class Quest : GameMaster
             else
             {
                 //Swap Guard
-                if (GetTeleportMode() == 1)
+                if (GetTeleportMode() == (int)TeleportMode.TeleportFriendly)
                 {
                     if (SwapHeroeCont(newQuestGuard, ref questGuards))
                     {
