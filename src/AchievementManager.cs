@@ -376,16 +376,16 @@ public class AchievementManager : GameMaster
         // protected. A building list with no camps grants it at once.
         if (mercenaryLevel < 1)
         {
-            bool last = true;
+            bool allProtected = true;
             for (int k = 0; k < GetLevelManager().buildingList.Length; k++)
             {
                 if (GetLevelManager().buildingList[k].merceneryCamp != null && GetLevelManager().buildingList[k].IsBuildingProtected() == false)
                 {
-                    last = false;
+                    allProtected = false;
                 }
             }
 
-            if (last)
+            if (allProtected)
             {
                 mercenaryLevel = 1;
                 SetStatueLevel(Statues.MercenaryStatue, 1);
@@ -430,34 +430,34 @@ public class AchievementManager : GameMaster
     /// </summary>
     public bool CheckVillagers(int villagerLevel)
     {
-        bool last = true;
+        bool allAtLevel = true;
 
         for (int k = 0; k < GetLevelManager().buildingList.Length; k++)
         {
             if (GetLevelManager().buildingList[k].generatesResource && GetLevelManager().buildingList[k].GetVillagerLevel() < villagerLevel)
             {
-                last = false;
+                allAtLevel = false;
             }
         }
 
-        return last;
+        return allAtLevel;
     }
 
     public void CheckBuilderAchievement()
     {
         if (builderLevel < 1)
         {
-            bool last = true;
+            bool allAtMaxLevel = true;
             for (int k = 0; k < GetLevelManager().buildingList.Length; k++)
             {
                 // Every resource-generating building must be at building level 8 or more.
                 if (GetLevelManager().buildingList[k].generatesResource && GetLevelManager().buildingList[k].GetBuildingLevel() < 8)
                 {
-                    last = false;
+                    allAtMaxLevel = false;
                 }
             }
 
-            if (last)
+            if (allAtMaxLevel)
             {
                 builderLevel = 1;
                 SetStatueLevel(Statues.BuilderStatue, 1);
@@ -477,13 +477,13 @@ public class AchievementManager : GameMaster
         {
             if (statues[k].statueType != Statues.KingStatue && statues[k].statueType != Statues.BuilderStatue && statues[k].statueType != Statues.MercenaryStatue)
             {
-                lowest = Mathf.Min(lowest, GetStatueLevel((statues[k].statueType)));
+                lowest = Mathf.Min(lowest, GetStatueLevel(statues[k].statueType));
             }
 
             // Builder and mercenary can only force the result to 0; at level 1 they do not cap it.
             if (statues[k].statueType == Statues.BuilderStatue || statues[k].statueType == Statues.MercenaryStatue)
             {
-                if(GetStatueLevel((statues[k].statueType)) == 0)
+                if(GetStatueLevel(statues[k].statueType) == 0)
                 {
                     lowest = 0;
                 }

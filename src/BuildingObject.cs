@@ -354,14 +354,12 @@ public class BuildingObject : GameMaster
 	
 	public void ResetBuilding()
 	{
-		bool unlock = true;
-		
 		GetGameManager().SaveData(buildingId + "Level", 0);
 		GetGameManager().SaveData(buildingId + "VillagerLevel", 0);
 		
 		if(buildingUniqueID != Building.Castle)
 		{
-			if(!unlockAtStart && doesBuildingUnlock == unlock)
+			if(!unlockAtStart && doesBuildingUnlock)
 			{
 				GetGameManager().SaveData(buildingId + "Unlocked", 0);
 			}

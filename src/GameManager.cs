@@ -485,7 +485,6 @@ public class GameManager : GameMaster
     }
     bool CanShowMerchantPanel()
     {
-        bool hasSomethingOut = true;
         if (GetLevelManager().IsInFightMode())
         {
             return false;
@@ -530,7 +529,7 @@ public class GameManager : GameMaster
         {
             return false;
         }
-        if (GetUIManager().resetUI.buyGemsPanelOut == hasSomethingOut || GetUIManager().resetUI.getMoreGemsPanelOut == hasSomethingOut || GetUIManager().resetUI.infoPanelOut == hasSomethingOut)
+        if (GetUIManager().resetUI.buyGemsPanelOut || GetUIManager().resetUI.getMoreGemsPanelOut || GetUIManager().resetUI.infoPanelOut)
         {
             return false;
         }

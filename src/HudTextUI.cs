@@ -33,7 +33,7 @@ public class HudTextUI : UIMaster {
 	}
 	
 	public GameObject AddHudText(Transform target, Transform hudText) {
-		Transform text = (Transform)Instantiate(hudText);
+		Transform text = Instantiate(hudText);
 		text.parent = hudPosition;
 		text.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 		text.localPosition = target.position;

@@ -33,8 +33,7 @@ public class TutorialUI : UIMaster
 
 	}
 	public void WorkOutWhichTutorialMessageToShow(){
-		bool boolean = true;
-		if(GetGameManager().IsTutorialComplete() == boolean && GetGameManager().HasQuestFlagBeenShown() == boolean){
+		if(GetGameManager().IsTutorialComplete() && GetGameManager().HasQuestFlagBeenShown()){
 			panel.gameObject.SetActive(false);
 			return;
 		}
