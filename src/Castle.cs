@@ -19,10 +19,10 @@ public class Castle :GameMaster {
     {
         // The level is the count of bought tiers; level 2 activates entries 0 and 1 and hides the
         // rest.
-        int s = GetGameManager().GetCastleLevel();
+        int castleLevel = GetGameManager().GetCastleLevel();
         for (int k = 0; k < castleUpgrades.Length; k++)
         {
-            if(s > k)
+            if(castleLevel > k)
             {
                 castleUpgrades[k].gameObject.SetActive(true);
             }

@@ -96,10 +96,10 @@ public class CastleUI : UIMaster {
 
     void Start()
     {
-        StartCoroutine(UpdateSmithyButtons());
+        StartCoroutine(UpdateCastleButtons());
     }
 
-    IEnumerator UpdateSmithyButtons()
+    IEnumerator UpdateCastleButtons()
     {
         yield return new WaitForSeconds(0.5f);
 
@@ -110,7 +110,7 @@ public class CastleUI : UIMaster {
                 UpdateTheButtons();
         }
 
-        StartCoroutine(UpdateSmithyButtons());
+        StartCoroutine(UpdateCastleButtons());
     }
 
 

@@ -307,18 +307,18 @@ public class NormalQuestUI : UIMaster {
 		
 		if (currentQuest.questGuards.Count > 0) {
 		
-			QuestGuard questGuard1 = GetGameManager().GetCurrentQuest().GetFirstQuestGuard();
-			attackGuardName.text = GetQuestCharacterName(questGuard1.questEntity);
-			attackGuardIcon.spriteName = GetQuestCharacterIcon(questGuard1.questEntity);
+			QuestGuard firstGuard = GetGameManager().GetCurrentQuest().GetFirstQuestGuard();
+			attackGuardName.text = GetQuestCharacterName(firstGuard.questEntity);
+			attackGuardIcon.spriteName = GetQuestCharacterIcon(firstGuard.questEntity);
 			attackGuardIcon.MakePixelPerfect();
 		
 		}
 		
 		if (currentQuest.questEnemies.Count > 0) {
 		
-			QuestGuard questGuard2 =  GetGameManager().GetCurrentQuest().GetFirstEnemyGuard();
-			attackEnemyName.text = GetQuestCharacterName(questGuard2.questEntity);
-			attackEnemyIcon.spriteName = GetQuestCharacterIcon(questGuard2.questEntity);
+			QuestGuard firstEnemy =  GetGameManager().GetCurrentQuest().GetFirstEnemyGuard();
+			attackEnemyName.text = GetQuestCharacterName(firstEnemy.questEntity);
+			attackEnemyIcon.spriteName = GetQuestCharacterIcon(firstEnemy.questEntity);
 			attackEnemyIcon.MakePixelPerfect();
 			
 		}
@@ -385,14 +385,14 @@ public class NormalQuestUI : UIMaster {
 	
 	public void UpdateProgressBars() {
 		
-		QuestGuard questGuard1 = GetGameManager().GetCurrentQuest().GetFirstQuestGuard();
-		QuestGuard questGuard2 = GetGameManager().GetCurrentQuest().GetFirstEnemyGuard();
+		QuestGuard firstGuard = GetGameManager().GetCurrentQuest().GetFirstQuestGuard();
+		QuestGuard firstEnemy = GetGameManager().GetCurrentQuest().GetFirstEnemyGuard();
 		
-		attackGuardAmourProgressBar.value = questGuard1.GetArmourAsAPercentage();
-		attackGuardHealthProgressBar.value = questGuard1.GetHealthAsAPercentage();
+		attackGuardAmourProgressBar.value = firstGuard.GetArmourAsAPercentage();
+		attackGuardHealthProgressBar.value = firstGuard.GetHealthAsAPercentage();
 		
-		attackEnemyAmourProgressBar.value = questGuard2.GetArmourAsAPercentage();
-		attackEnemyHealthProgressBar.value = questGuard2.GetHealthAsAPercentage();
+		attackEnemyAmourProgressBar.value = firstEnemy.GetArmourAsAPercentage();
+		attackEnemyHealthProgressBar.value = firstEnemy.GetHealthAsAPercentage();
 		
 	}
 	

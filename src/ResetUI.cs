@@ -408,7 +408,7 @@ public class ResetUI : UIMaster
             GetUIManager().ShowMainUI();
         }
 
-        bool state2 = false;
+        bool canPrestige = false;
 
         // Prestige is possible only below the last level and with at least the next prestige's
         // gems. At the last level the button is off and the text reads "Max Prestige".
@@ -416,11 +416,11 @@ public class ResetUI : UIMaster
         {
             if (GetGameManager().GetGemCount() >= GetGameManager().GetNextPrestige().numberOfGems)
             {
-                state2 = true;
+                canPrestige = true;
             }
         }
 
-        if(state2 == true)
+        if(canPrestige == true)
         {
             prestigeButton.isEnabled = true;
             prestigeNow.text = "Prestige now!";

@@ -18,18 +18,18 @@ public class SA_StatusBar : MonoBehaviour
 	
 	public static string text {
 		get {
-			SA_StatusBar SA_StatusBar = FindObjectOfType(typeof(SA_StatusBar)) as SA_StatusBar;
-			if(SA_StatusBar == null) {
+			SA_StatusBar statusBar = FindObjectOfType(typeof(SA_StatusBar)) as SA_StatusBar;
+			if(statusBar == null) {
 				return string.Empty;
 			} else {
-				return SA_StatusBar.title.text;
+				return statusBar.title.text;
 			}
 		} set {
-			SA_StatusBar SA_StatusBar = FindObjectOfType(typeof(SA_StatusBar)) as SA_StatusBar;
-			if(SA_StatusBar == null) {
+			SA_StatusBar statusBar = FindObjectOfType(typeof(SA_StatusBar)) as SA_StatusBar;
+			if(statusBar == null) {
 				return;
 			} else {
-				SA_StatusBar.SetText(value);
+				statusBar.SetText(value);
 			}
 		}
 	}
